@@ -1,0 +1,143 @@
+using System;
+
+namespace CylaTro
+{
+    public class FiringSolution
+    {
+
+        public enum Action
+        {
+            Canon,
+            Hyperspace
+        }
+        /// <summary>
+        /// Angle in degrees
+        /// </summary>
+        private double angle;
+
+        /// <summary>
+        /// Angle in degrees
+        /// </summary>
+        public double Angle
+        {
+            get { return angle; }
+            set
+            {
+                angle = value;
+                Validate();
+            }
+        }
+
+        /// <summary>
+        /// Angle in radians
+        /// </summary>
+        public double AngleRad
+        {
+            get
+            {
+                // Despite the names, these conversions only scale between degrees and radians and
+                // add no 90-degree offset.
+                return GeomHelper.ConvertDegreesToRadPlus90(angle);
+            }
+            set
+            {
+                // The radians setter skips Validate, so an angle set this way is not wrapped into
+                // the 0 to 360 range.
+                angle = GeomHelper.ConvertRadiansToDegreesMinus90(value);
+                
+            }
+        }
+
+        
+        public FiringSolution()
+        {
+            // The cast to int truncates the random starting angle to whole degrees.
+            angle =(int) GeomHelper.ConvertRadiansToDegreesMinus90(GeomHelper.RandomAngle());
+        }
+
+        
+        /// <summary>
+        /// Power as a percentage value
+        /// </summary>
+        private double power =40;
+        /// <summary>
+        /// Power as a percentage value
+        /// </summary>
+        public double Power
+        {
+            get { return power; }
+            set
+            {
+                power = value;
+                Validate();
+            }
+        }
+
+
+
+        private void Validate()
+        {
+
+            // Writing through the Angle property calls Validate again, so each wrap step
+            // re-validates the value. Angles end up in the range 0 to 360, with 360 itself left as
+            // it is.
+            while (this.Angle < 0)
+            {
+                this.Angle += 360;
+            }
+            while (this.Angle > 360)
+            {
+                this.Angle -= 360;
+            }
+            // Cannon power is clamped to 20 to 100; hyperspace power is left unchecked. Changing
+            // ChosenAction does not clamp again until Angle or Power is set.
+            switch (chosenAction )
+            {
+                case Action.Canon:
+                    if (power < 20)
+                    {
+                        power = 20;
+                    }
+
+                    if (power > 100)
+                    {
+                        power = 100;
+                    }
+                    break;
+                case Action.Hyperspace :
+                    break;
+
+
+            }
+            
+            
+        }
+
+        public double PowerForDisplay
+        {
+            // Turns a percentage into a fraction, so 40 becomes 0.4.
+            get { return power / 100; }
+        }
+
+        private Action  chosenAction;
+
+        public Action  ChosenAction
+        {
+          get { return chosenAction; }
+            set { chosenAction = value; }
+        }
+        public void CycleChosenAction()
+        {
+            if (ChosenAction == Action.Canon)
+            {
+                ChosenAction = Action.Hyperspace;
+            }
+            else
+            {
+                ChosenAction = Action.Canon;
+            }
+        }
+
+        
+    }
+}
