@@ -132,7 +132,7 @@ namespace CylaTro
                     // update closest approach
                     currentSystemModel.UpdateBulletClosestApproach();
                     // assume bullets are always in _bullets[0] until we are firing multiple bullets for different reasons
-                    if (currentSystemModel.Bullets[0].CurrentState != BulletModel.BulletStates.Travelling)
+                    if (currentSystemModel.Bullets[0].CurrentState != CelestialObject.State.Alive)
                     {
                         // Stops once the trial bullet is no longer travelling; otherwise at most
                         // 39 steps are simulated.

@@ -62,7 +62,7 @@ namespace CylaTro
         {
             if (IsCollidingWith(otherBody))
             {
-                if (otherBody.BulletCollisionResponse == BulletCollisionResponseType.KillFullDamage)
+                if (otherBody.BulletCollisionResponse == BulletCollisionResponseType.Kill)
                 {
                     PerformBulletKill(otherBody);
                 }

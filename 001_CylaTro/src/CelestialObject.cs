@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MimeSourceCode.Games.Game1.GameView;
+using CylaTro;
 
 namespace CylaTro
 {

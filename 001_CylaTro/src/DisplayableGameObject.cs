@@ -1,4 +1,4 @@
-using MimeSourceCode.Games.Game1.GameView;
+using CylaTro;
 
 namespace CylaTro
 {

@@ -174,11 +174,11 @@ namespace CylaTro
         /// </summary>
         int scenario = 0;
         Scenario.ScenarioType[] scenarioList = new Scenario.ScenarioType[] 
-        {Scenario.ScenarioType.Random, Scenario.ScenarioType.AsteroidBelt, Scenario.ScenarioType.Planetary, Scenario.ScenarioType.Jovian
-        , Scenario.ScenarioType.Solar, Scenario.ScenarioType.StarCluster, Scenario.ScenarioType.Binary, Scenario.ScenarioType.Tripple
-        , Scenario.ScenarioType.RedGiant, Scenario.ScenarioType.Supergiant, Scenario.ScenarioType.SuperBinary, Scenario.ScenarioType.WhiteDwarf
-        , Scenario.ScenarioType.WhiteDwarfs, Scenario.ScenarioType.BlackHole, Scenario.ScenarioType.BlackHoles, Scenario.ScenarioType.WormHole
-        , Scenario.ScenarioType.WormHoles, Scenario.ScenarioType.WhiteHole, Scenario.ScenarioType.WhiteHoles};
+        {CylaTro.Scenario.ScenarioType.Random, CylaTro.Scenario.ScenarioType.AsteroidBelt, CylaTro.Scenario.ScenarioType.Planetary, CylaTro.Scenario.ScenarioType.Jovian
+        , CylaTro.Scenario.ScenarioType.Solar, CylaTro.Scenario.ScenarioType.StarCluster, CylaTro.Scenario.ScenarioType.Binary, CylaTro.Scenario.ScenarioType.Tripple
+        , CylaTro.Scenario.ScenarioType.RedGiant, CylaTro.Scenario.ScenarioType.Supergiant, CylaTro.Scenario.ScenarioType.SuperBinary, CylaTro.Scenario.ScenarioType.WhiteDwarf
+        , CylaTro.Scenario.ScenarioType.WhiteDwarfs, CylaTro.Scenario.ScenarioType.BlackHole, CylaTro.Scenario.ScenarioType.BlackHoles, CylaTro.Scenario.ScenarioType.WormHole
+        , CylaTro.Scenario.ScenarioType.WormHoles, CylaTro.Scenario.ScenarioType.WhiteHole, CylaTro.Scenario.ScenarioType.WhiteHoles};
 
         string[] scenarioDesc = new string[]
         {"Random", "AsteroidBelt", "Planetary", "Jovian", "Solar", "StarCluster", "Binary", "Tripple"

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using MimeSourceCode.Games.Game1.GameView;
+using CylaTro;
 
 namespace CylaTro
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using MimeSourceCode.Games.Game1.GameView;
+using CylaTro;
 
 namespace CylaTro
 {

@@ -1,0 +1,183 @@
+using System.Linq;
+using CylaTro;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    public class EngineTests
+    {
+        [Fact]
+        public void FiringSolutionWrapsAngleAndHoldsCanonPower()
+        {
+            var solution = new FiringSolution();
+            solution.Angle = 725;
+            Assert.Equal(5, solution.Angle);
+            solution.Angle = -30;
+            Assert.Equal(330, solution.Angle);
+
+            solution.Power = 150;
+            Assert.Equal(100, solution.Power);
+            solution.Power = 5;
+            Assert.Equal(20, solution.Power);
+
+            solution.CycleChosenAction();
+            Assert.Equal(FiringSolution.Action.Hyperspace, solution.ChosenAction);
+            solution.Power = 150;
+            Assert.Equal(150, solution.Power);
+            solution.CycleChosenAction();
+            Assert.Equal(FiringSolution.Action.Canon, solution.ChosenAction);
+        }
+
+        [Fact]
+        public void SettingIncrementStoresNextValueAndWraps()
+        {
+            var settings = new GameSettings();
+            Assert.Equal(2, settings.NumberOfPlayers);
+            settings.GetSettingById(1).IncrementAndSave();
+            Assert.Equal(3, settings.NumberOfPlayers);
+            Assert.Equal("3 players", settings.GetSettingById(1).GetDesc());
+            for (int i = 0; i < 6; i++)
+            {
+                settings.GetSettingById(1).IncrementAndSave();
+            }
+            Assert.Equal(2, settings.NumberOfPlayers);
+        }
+
+        [Fact]
+        public void ShipsAndHumansAreCappedByThePlayers()
+        {
+            var settings = new GameSettings();
+            for (int i = 0; i < 5; i++)
+            {
+                settings.GetSettingById(3).IncrementAndSave();
+            }
+            Assert.Equal(6, settings.NumberOfShipsPerPlayer);
+            for (int i = 0; i < 6; i++)
+            {
+                settings.GetSettingById(1).IncrementAndSave();
+            }
+            Assert.Equal(8, settings.NumberOfPlayers);
+            Assert.Equal(2, settings.NumberOfShipsPerPlayer);
+
+            for (int i = 0; i < 6; i++)
+            {
+                settings.GetSettingById(2).IncrementAndSave();
+            }
+            Assert.Equal(8, settings.NumberOfHumans);
+            settings.GetSettingById(1).IncrementAndSave();
+            Assert.Equal(2, settings.NumberOfHumans);
+        }
+
+        [Fact]
+        public void ScoreBoardHasARowForEachPlayerWhoFired()
+        {
+            var first = new Player { Id = 0 };
+            var second = new Player { Id = 1 };
+            var stats = new Stats();
+            stats.UpdateForShot(new Stats.ShotStats { player = first, playerId = 0, numberOfHits = 1, numberOfKills = 1 });
+            stats.UpdateForShot(new Stats.ShotStats { player = first, playerId = 0 });
+            stats.UpdateForShot(new Stats.ShotStats { player = second, playerId = 1, numberOfSelfKills = 1, numberOfFriendlyFireKills = 1 });
+            stats.UpdateForGame(new Stats.GameStats { WinnerId = 0, Surviors = new System.Collections.Generic.Dictionary<int, int> { { 0, 2 } } });
+
+            var rows = stats.GetScoreBoard();
+
+            Assert.Equal(2, rows.Length);
+            var winner = rows.Single(r => r.PlayerId == 0);
+            Assert.Equal(1, winner.Kills);
+            Assert.Equal(1, winner.GamesWon);
+            Assert.Equal(2, winner.Survivers);
+            Assert.Equal(0.5, winner.accuracy);
+            Assert.Equal(4.5, winner.score);
+            var loser = rows.Single(r => r.PlayerId == 1);
+            Assert.Equal(2, loser.OwnGoals);
+            Assert.Equal(-2, loser.score);
+        }
+
+        [Fact]
+        public void PlayerShipsWrapAndDeadShipsAreDropped()
+        {
+            var player = new Player();
+            var ships = Enumerable.Range(0, 3).Select(i => new ShipSim(5, player)).ToArray();
+            foreach (var ship in ships)
+            {
+                player.AddShip(ship);
+            }
+            player.MoveToPrevShip();
+            Assert.Same(ships[2], player.CurrentShip);
+            player.MoveToNextShip();
+            Assert.Same(ships[0], player.CurrentShip);
+
+            player.MoveToNextShip();
+            ships[0].Vanish();
+            player.RemoveDeadShips();
+            Assert.Equal(new ShipModel[] { ships[1], ships[2] }, player.Ships);
+            Assert.Same(ships[1], player.CurrentShip);
+        }
+
+        [Fact]
+        public void ShellIsPulledTowardAPlanet()
+        {
+            var planet = new PlanetSim(5) { Mass = 100 };
+            var shell = new BulletSim();
+            shell.TeleportTo(20, 0);
+
+            shell.AddAccelerationDueTo(planet);
+            shell.Move();
+
+            Assert.True(shell.DeltaX < 0);
+            Assert.Equal(0, shell.DeltaY, 9);
+        }
+
+        [Fact]
+        public void ShellHitDamagesByTheTargetsFactorThenSleepsAfterExploding()
+        {
+            var owner = new Player { Id = 0 };
+            var enemy = new Player { Id = 1 };
+            var firer = new ShipSim(5, owner);
+            var armoured = new ShipSim(5, enemy) { DamageFactor = 0.1 };
+            var target = new ShipSim(5, enemy);
+
+            var shell = new BulletSim { Parent = firer };
+            shell.CollideWith(armoured);
+            Assert.Equal(CelestialObject.State.Alive, armoured.CurrentState);
+
+            shell = new BulletSim { Parent = firer };
+            shell.CollideWith(target);
+            Assert.Equal(CelestialObject.State.Dead, target.CurrentState);
+            Assert.Equal(CelestialObject.State.Sleeping, shell.CurrentState);
+            Assert.Equal(41, shell.SpawnList.Count);
+
+            var stats = new Stats();
+            shell.ApplyStats(ref stats);
+            Assert.Equal(1, stats.GetScoreBoard().Single().Kills);
+        }
+
+        [Fact]
+        public void ShellEntersAWormholeAndLeavesBeyondItsTarget()
+        {
+            var exit = new PlanetSim(4);
+            exit.TeleportTo(100, 100);
+            var wormhole = new PlanetSim(4) { BulletCollisionResponse = CelestialObject.BulletCollisionResponseType.Teleport, TeleportTarget = exit };
+            var shell = new BulletSim();
+            shell.TeleportTo(-3, 0);
+
+            shell.CollideWith(wormhole);
+
+            Assert.Equal(CelestialObject.State.Alive, shell.CurrentState);
+            Assert.Equal(5.5 * 5.5, shell.GetDistanceSquaredTo(exit), 6);
+            Assert.Equal(105.5 * 105.5, shell.GetDistanceSquaredTo(0, 100), 6);
+        }
+
+        [Fact]
+        public void ParticleDiesWhenItsLifetimeRunsOut()
+        {
+            var particle = new ParticleSim { LifetimeLeft = 0.1 };
+            particle.Age(0.05);
+            Assert.Equal(CelestialObject.State.Alive, particle.CurrentState);
+            particle.Age(0.1);
+            Assert.Equal(CelestialObject.State.Dead, particle.CurrentState);
+        }
+    }
+}
