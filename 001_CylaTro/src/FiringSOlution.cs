@@ -8,7 +8,8 @@ namespace CylaTro
         public enum Action
         {
             Canon,
-            Hyperspace
+            Hyperspace,
+            ElectroMagnet
         }
         /// <summary>
         /// Angle in degrees

@@ -15,7 +15,7 @@ namespace WelnonexSilverlight
 		/// </summary>
 		public static Color GetColour(CylaTro.Colour col)
 		{
-			return Color.FromArgb(col.A, col.R, col.G, col.B);
+			return Color.FromArgb((byte)col.A, (byte)col.R, (byte)col.G, (byte)col.B);
 		}
 
 		/// <summary>
@@ -23,8 +23,8 @@ namespace WelnonexSilverlight
 		/// </summary>
 		public static SolidColorBrush GetColourBrush(Player player)
 		{
-			return new SolidColorBrush(Color.FromArgb(((Player)player).MainColour.A, ((Player)player).MainColour.R,
-			                                          ((Player)player).MainColour.G, ((Player)player).MainColour.B));
+			return new SolidColorBrush(Color.FromArgb((byte)((Player)player).MainColour.A, (byte)((Player)player).MainColour.R,
+			                                          (byte)((Player)player).MainColour.G, (byte)((Player)player).MainColour.B));
 		}
 	}
 }

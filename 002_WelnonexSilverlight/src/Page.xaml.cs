@@ -133,7 +133,7 @@ namespace WelnonexSilverlight
         {
             // Controls come back only while the game is unfinished. In tournament mode the
             // scoreboard appears after every run, even the last.
-            if (Game.CurrentGame.CurrentState != GameModel.GameState.GameFinished)
+            if (Game.CurrentGame.CurrentState != GameModel.GameState.FinishedGame)
             {
                 Game.CurrentGame.Display();
                 ShowControls();

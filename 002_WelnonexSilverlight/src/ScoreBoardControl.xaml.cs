@@ -5,7 +5,7 @@ using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using System.Collections.Generic;
-using CylaTro.Stats;
+using static CylaTro.Stats;
 using System.Linq;
 
 namespace WelnonexSilverlight

@@ -3,7 +3,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using CylaTro.Stats;
+using static CylaTro.Stats;
 using System.Collections.Generic;
 
 namespace WelnonexSilverlight

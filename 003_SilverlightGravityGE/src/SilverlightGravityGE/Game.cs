@@ -142,7 +142,7 @@ namespace SilverlightGravityGE
             // Sets the colour again after the branch; with no player it is white.
             playerMessage.Foreground = GuiHelper.GetColourBrush( CurrentGame.CurrentPlayer);
 
-            if (CurrentState == GameState.Inputting)
+            if (CurrentState == GameState.Inputing)
             {
                 playerMessage.Visibility = Visibility.Visible;
             }

@@ -40,16 +40,16 @@ namespace SilverlightGravityGE
                 // ellipse.
                 switch (PlanetType)
                 {
-                    case PlanetTypes.P:
+                    case PlanetTypes.EarthLike:
                         image = (diaInPixels > 200) ? "earthlike" + Randomizer.LinearRangeOfInt(1, 5).ToString() + ".jpg" : "moon" + Randomizer.LinearRangeOfInt(1, 16).ToString() + ".jpg";
                         break;
-                    case PlanetTypes.C:
+                    case PlanetTypes.GasGiant:
                         image = "gasGiant" + Randomizer.LinearRangeOfInt(1, 5).ToString() + ".jpg";
                         break;
-                    case PlanetTypes.A:
+                    case PlanetTypes.Moon:
                         image = "moon" + Randomizer.LinearRangeOfInt(1, 16).ToString() + ".jpg";
                         break;
-                    case PlanetTypes.R:
+                    case PlanetTypes.Giant:
                         // Star types draw a square that includes the glow. With 1090 inner and
                         // 1386 full width, haloScale is about 1.27, so the square is 27% wider
                         // than the body itself.
@@ -61,7 +61,7 @@ namespace SilverlightGravityGE
             
                         image = "star1.png";
                         break;
-                    case PlanetTypes.Y:
+                    case PlanetTypes.Star:
                         IsRectangle = true;
                         innerWidth = 1090;
                         fullWidth = 1386;
@@ -70,7 +70,7 @@ namespace SilverlightGravityGE
 
                         image = "star1.png";
                         break;
-                    case PlanetTypes.O:
+                    case PlanetTypes.SuperGiant:
                         IsRectangle = true;
                         innerWidth = 1090;
                         fullWidth = 1386;
@@ -79,18 +79,18 @@ namespace SilverlightGravityGE
 
                         image = "star1.png";
                         break;
-                    case PlanetTypes.D:
+                    case PlanetTypes.Asteroid:
                         image = "asteroid1.png";
                         break;
-                    case PlanetTypes.EE:
+                    case PlanetTypes.Pulsar:
                         image = "bluedwarf.png";
                         break;
-                    case PlanetTypes.E:
+                    case PlanetTypes.WhiteDwarf:
                         image = "bluedwarf.png";
                         break;
                     // With 8 inner and 44 full width, haloScale is 5.5, so the drawn square is 5.5
                     // times the body's diameter.
-                    case PlanetTypes.W:
+                    case PlanetTypes.WhiteHole:
                         image = "whitehole.png";
                         IsRectangle = true;
                         innerWidth = 8;
@@ -99,7 +99,7 @@ namespace SilverlightGravityGE
                         haloWidth = (fullWidth - innerWidth) / innerWidth;
                         break;
                     // With 760 inner and 900 full width, haloScale is about 1.18.
-                    case PlanetTypes.H:
+                    case PlanetTypes.Wormhole:
                         image = "WormHole900_760.png";
                         IsRectangle = true;
                         innerWidth = 760;
@@ -130,9 +130,9 @@ namespace SilverlightGravityGE
                 imgBrush.ImageFailed += new EventHandler<ExceptionRoutedEventArgs>(imgBrush_ImageFailed);
                 ellipse.Fill = imgBrush;
                 rectangle.Fill = imgBrush;
-                // Bodies of type BH build their shapes but are never added to the canvas, so they
+                // Bodies of type BlackHole build their shapes but are never added to the canvas, so they
                 // stay invisible.
-                if (PlanetType != PlanetTypes.BH)
+                if (PlanetType != PlanetTypes.BlackHole)
                 {
                     if (IsRectangle)
                     {
@@ -143,7 +143,7 @@ namespace SilverlightGravityGE
                         ((GameCanvas)gc).GameCanvasGUI.Children.Add(ellipse);
                     }
                 }
-                // Set even for BH, so the shapes are not rebuilt on later frames.
+                // Set even for BlackHole, so the shapes are not rebuilt on later frames.
                 isInitialised = true;
             }
             // Both shapes are positioned every frame even though only one is on the canvas; the
@@ -164,7 +164,7 @@ namespace SilverlightGravityGE
 
         public override ParticleModel CreateParticle(ParticleModel.ParticleTypes type)
         {
-            return new Spark();
+            return new SfxParticle();
         }
 
         public override void Clear(GameCanvasBase gc)

@@ -38,10 +38,20 @@ namespace SilverlightGravityGE
         {
             switch (typeOfPlanet)
             {
-                case PlanetModel.PlanetTypes.C: return new Planet(radius);
-                case PlanetModel.PlanetTypes.P: return new Planet(radius);
+                case PlanetModel.PlanetTypes.GasGiant: return new Planet(radius);
+                case PlanetModel.PlanetTypes.EarthLike: return new Planet(radius);
                 default :return new Planet(radius);
             }
+        }
+
+        public override BulletModel CreateBullet()
+        {
+            return new Bullet();
+        }
+
+        public override ParticleModel CreateParticle()
+        {
+            return new Debris();
         }
 
         public override ShipModel CreateShip(double radius, Player owningPlayer)
