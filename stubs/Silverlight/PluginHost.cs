@@ -35,7 +35,7 @@ namespace SilverlightStandIn
         }
 
         /// <summary>Runs one input; an exception out of it goes to Application.UnhandledException,
-        /// and one the app leaves unhandled is thrown on. Then the queue and the frames run.</summary>
+        /// and one the app (if any) leaves unhandled is thrown on. Then the queue and the frames run.</summary>
         public void Run(Action input)
         {
             Guard(input);
@@ -63,7 +63,7 @@ namespace SilverlightStandIn
             }
             catch (Exception e)
             {
-                if (!App.RaiseUnhandledException(e))
+                if (App == null || !App.RaiseUnhandledException(e))
                 {
                     throw;
                 }
@@ -72,7 +72,11 @@ namespace SilverlightStandIn
 
         public void Click(string nameOrText)
         {
-            var button = Visible().OfType<ButtonBase>().First(b => b.Name == nameOrText || TextOf(b.Content) == nameOrText);
+            Click(Visible().OfType<ButtonBase>().First(b => b.Name == nameOrText || TextOf(b.Content) == nameOrText));
+        }
+
+        public void Click(ButtonBase button)
+        {
             Run(button.OnClick);
         }
 
