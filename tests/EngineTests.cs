@@ -1,5 +1,7 @@
 using System.Linq;
+using System.Windows.Controls;
 using CylaTro;
+using SilverlightGravityGE;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -68,6 +70,78 @@ namespace Tests
             Assert.Equal(8, settings.NumberOfHumans);
             settings.GetSettingById(1).IncrementAndSave();
             Assert.Equal(2, settings.NumberOfHumans);
+        }
+
+        [Fact]
+        public void WildcardTurnLengthAndGameLabelsReadRightAndCycleBack()
+        {
+            var settings = new GameSettings();
+            var wildcards = new[] { "some wildcard planets ", "lots of wildcard planets", "few wildcard planets", "wildcard planets off", "some wildcard planets " };
+            var turns = new[] { "normal turns", "short turns", "tiny turns", "longer turns", "normal turns" };
+            var games = new[] { "3 games", "5 games", "7 games", "10 games", "20 games", "50 games", "3 games" };
+            foreach (var label in wildcards)
+            {
+                Assert.Equal(label, settings.GetSettingById(9).GetDesc());
+                settings.GetSettingById(9).IncrementAndSave();
+            }
+            Assert.Equal(GameSettings.WildCardPlanetsMode.Lots, settings.WildcardPlanets);
+            foreach (var label in turns)
+            {
+                Assert.Equal(label, settings.GetSettingById(10).GetDesc());
+                settings.GetSettingById(10).IncrementAndSave();
+            }
+            Assert.Equal(GameSettings.TurnLengthMode.Short, settings.TurnLength);
+            foreach (var label in games)
+            {
+                Assert.Equal(label, settings.GetSettingById(12).GetDesc());
+                settings.GetSettingById(12).IncrementAndSave();
+            }
+            Assert.Equal(5, settings.NumberOfGames);
+        }
+
+        [Fact]
+        public void TournamentOfThreeGamesStartsNoFourth()
+        {
+            var settings = new GameSettings { SystemAspectRatio = 0.75 };
+            Game.StartNewGame(settings, new Canvas { Width = 800, Height = 600 });
+            var game = Game.CurrentGame;
+            game.GenerateSystem(settings);
+
+            game.NextSubGame();
+            game.NextSubGame();
+            var thirdGame = game.CurrentSystem;
+            game.NextSubGame();
+
+            Assert.Equal(3, game.GameNumber);
+            Assert.Same(thirdGame, game.CurrentSystem);
+            Game.FinalizeCurrentGame();
+        }
+
+        [Fact]
+        public void ReverseGravityPushesAShellAway()
+        {
+            var settings = new GameSettings();
+            for (int i = 0; i < 5; i++)
+            {
+                settings.GetSettingById(13).IncrementAndSave();
+            }
+            try
+            {
+                Game.StartNewGame(settings, new Canvas { Width = 800, Height = 600 });
+                var planet = new PlanetSim(5) { Mass = 100 };
+                var shell = new BulletSim();
+                shell.TeleportTo(20, 0);
+
+                shell.AddAccelerationDueTo(planet);
+                shell.Move();
+
+                Assert.Equal(-5, Constants.Instance.G);
+                Assert.True(shell.DeltaX > 0);
+            }
+            finally
+            {
+                Game.StartNewGame(new GameSettings(), new Canvas { Width = 800, Height = 600 });
+            }
         }
 
         [Fact]

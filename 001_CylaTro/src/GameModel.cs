@@ -98,6 +98,8 @@ namespace CylaTro
         public GameModel(GameSettings settingsToUse)
         {
             gameSettings = settingsToUse;
+            // The game plays with the settings' gravity: 10, the normal G, times GravityFactor.
+            Constants.Instance.G = 10 * settingsToUse.GravityFactor;
             currentSystem = CreateSystem();
         }//constructor
 
@@ -221,13 +223,14 @@ namespace CylaTro
         }
 
         /// <summary>
-        /// Only Tournament mode builds a new system. For other modes this only raises GameNumber.
+        /// Only Tournament mode builds a new system, until NumberOfGames have been played. For
+        /// other modes this only raises GameNumber.
         /// </summary>
         public void NextSubGame()
         {
 
             GameNumber++;
-            if (this.GameSettings.GameMode == GameSettings.GameTypes.Tournament)
+            if (this.GameSettings.GameMode == GameSettings.GameTypes.Tournament && GameNumber < this.GameSettings.NumberOfGames)
             {
                 currentSystem.Clear(gameCanvas);
 

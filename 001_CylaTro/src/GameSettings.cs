@@ -190,8 +190,8 @@ namespace CylaTro
 
         #region WildCard Planets
         /// <summary>
-        /// Values start at 1 while the description and image arrays start at 0, so the enum value
-        /// cast to int is used directly as the array index.
+        /// Values start at 1 while the description and image arrays start at 0, so the array index
+        /// is the enum value cast to int, less one.
         /// </summary>
         public enum WildCardPlanetsMode { Off = 1, Some = 2, Lots = 3, Few = 4 }
 
@@ -203,7 +203,7 @@ namespace CylaTro
         #region turn Length
         /// <summary>
         /// Like WildCardPlanetsMode this enum starts at 1, while its arrays are indexed by the enum
-        /// value cast to int.
+        /// value cast to int, less one.
         /// </summary>
         public enum TurnLengthMode { Normal = 1, Short = 2, Tiny = 3, Longer = 4 }
 
@@ -353,9 +353,9 @@ namespace CylaTro
                 #region Number of games
                 case 12:
                     result.name = "Number of games";
-                    // Passes the actual game count, not an index, while numberOfGamesDesc is
-                    // indexed by position.
-                    result.settingValue = this.NumberOfGames;
+                    // Passes the position of the game count in numberOfGamesList, which indexes
+                    // numberOfGamesDesc.
+                    result.settingValue = Array.IndexOf(this.numberOfGamesList, this.NumberOfGames);
                     result.enumValues = this.numberOfGamesDesc;
                     result.imageNumbers = this.numberOfGamesImage;
                     break;
@@ -391,8 +391,8 @@ namespace CylaTro
                 #region WildCard Planets
                 case 9:
                     result.name = "Wild card planets";
-                    // Enum values start at 1, so Off maps to the second description.
-                    result.settingValue = (int)this.wildcardPlanets;
+                    // Enum values start at 1, so Off maps to the first description.
+                    result.settingValue = (int)this.wildcardPlanets - 1;
                     result.enumValues = this.wildcardPlanetsDesc;
                     result.imageNumbers = this.wildcardPlanetsImage;
                     break;
@@ -401,9 +401,9 @@ namespace CylaTro
                 #region turn Length
                 case 10:
                     result.name = "Turn Length";
-                    // Like wildcard planets, the enum value starting at 1 indexes the description
-                    // array directly.
-                    result.settingValue = (int)turnLength;
+                    // Like wildcard planets, the enum value starting at 1 less one indexes the
+                    // description array.
+                    result.settingValue = (int)turnLength - 1;
                     result.enumValues = this.turnLengthDesc;
                     result.imageNumbers = this.turnLengthImage;
                     break;
@@ -486,21 +486,20 @@ namespace CylaTro
 
                 #region Wildcard planets
                 case 9: //Wildcard Planets
-                    this.wildcardPlanets = (WildCardPlanetsMode)valueId;
+                    this.wildcardPlanets = (WildCardPlanetsMode)(valueId + 1);
                     break;
                 #endregion
 
                 #region turn Length
                 case 10: //turn Length
-                    this.turnLength = (TurnLengthMode)valueId;
+                    this.turnLength = (TurnLengthMode)(valueId + 1);
                     break;
                 #endregion
 
                 #region number of games
                 case 12: //ngames
-                    // Stores the UI index straight into the field that other code reads as a game
-                    // count.
-                    this.numberOfGames = valueId;
+                    // Turns the UI index into the game count that other code reads.
+                    SetNumberOfGames(valueId);
                     break;
                 #endregion
             }

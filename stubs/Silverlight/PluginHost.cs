@@ -72,7 +72,8 @@ namespace SilverlightStandIn
 
         public void Click(string nameOrText)
         {
-            Click(Visible().OfType<ButtonBase>().First(b => b.Name == nameOrText || TextOf(b.Content) == nameOrText));
+            var button = Visible().OfType<ButtonBase>().FirstOrDefault(b => b.Name == nameOrText || TextOf(b.Content)?.Trim() == nameOrText);
+            Click(button ?? throw new ArgumentException("no visible button " + nameOrText));
         }
 
         public void Click(ButtonBase button)
@@ -82,7 +83,7 @@ namespace SilverlightStandIn
 
         public void Select(string listName, string itemText)
         {
-            var list = Visible().OfType<ListBox>().First(l => l.Name == listName);
+            var list = Visible().OfType<ListBox>().FirstOrDefault(l => l.Name == listName) ?? throw new ArgumentException("no visible list " + listName);
             int index = list.Items.Select(TextOf).ToList().IndexOf(itemText);
             if (index < 0)
             {
@@ -93,7 +94,7 @@ namespace SilverlightStandIn
 
         public void SetValue(string sliderName, double value)
         {
-            var slider = Visible().OfType<Slider>().First(s => s.Name == sliderName);
+            var slider = Visible().OfType<Slider>().FirstOrDefault(s => s.Name == sliderName) ?? throw new ArgumentException("no visible slider " + sliderName);
             Run(() => slider.Value = value);
         }
 
@@ -112,7 +113,12 @@ namespace SilverlightStandIn
                     Select(pair[0], pair.Length > 1 ? pair[1] : "");
                     break;
                 case "value":
-                    SetValue(pair[0], double.Parse(pair[1], System.Globalization.CultureInfo.InvariantCulture));
+                    double value;
+                    if (pair.Length < 2 || !double.TryParse(pair[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value))
+                    {
+                        throw new ArgumentException("usage: value X N");
+                    }
+                    SetValue(pair[0], value);
                     break;
                 default:
                     throw new ArgumentException("unknown command: " + line);

@@ -22,7 +22,15 @@ namespace SilverlightHost
                         continue;
                     }
                     Console.WriteLine("> " + line.Trim());
-                    host.Command(line);
+                    try
+                    {
+                        host.Command(line);
+                    }
+                    catch (ArgumentException e)
+                    {
+                        Console.Error.WriteLine(e.Message);
+                        continue;
+                    }
                     Console.Write(host.Screen());
                 }
                 host.Exit();
