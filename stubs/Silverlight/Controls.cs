@@ -165,7 +165,7 @@ namespace System.Windows.Controls
                 this.value = Math.Min(Math.Max(value, minimum), maximum);
                 if (this.value != oldValue)
                 {
-                    ValueChanged?.Invoke(this, new RoutedPropertyChangedEventArgs<double>(oldValue, this.value));
+                    ValueChanged?.Invoke(this, new RoutedPropertyChangedEventArgs<double>());
                 }
             }
         }
@@ -214,24 +214,21 @@ namespace System.Windows.Controls
                 {
                     return;
                 }
-                var removed = selectedIndex >= 0 ? new object[] { Items[selectedIndex] } : new object[0];
                 selectedIndex = value;
                 var added = value >= 0 ? new object[] { Items[value] } : new object[0];
-                SelectionChanged?.Invoke(this, new SelectionChangedEventArgs(removed, added));
+                SelectionChanged?.Invoke(this, new SelectionChangedEventArgs(added));
             }
         }
     }
 
     public class SelectionChangedEventArgs : RoutedEventArgs
     {
-        public SelectionChangedEventArgs(IList removedItems, IList addedItems)
+        public SelectionChangedEventArgs(IList addedItems)
         {
-            RemovedItems = removedItems;
             AddedItems = addedItems;
         }
 
         public IList AddedItems { get; }
-        public IList RemovedItems { get; }
     }
 
     public delegate void SelectionChangedEventHandler(object sender, SelectionChangedEventArgs e);

@@ -170,8 +170,6 @@ namespace System.Windows
 
     public struct Rect
     {
-        public double X { get; set; }
-        public double Y { get; set; }
         public double Width { get; set; }
         public double Height { get; set; }
     }
@@ -232,14 +230,6 @@ namespace System.Windows
 
     public class RoutedPropertyChangedEventArgs<T> : RoutedEventArgs
     {
-        public RoutedPropertyChangedEventArgs(T oldValue, T newValue)
-        {
-            OldValue = oldValue;
-            NewValue = newValue;
-        }
-
-        public T OldValue { get; }
-        public T NewValue { get; }
     }
 
     public delegate void RoutedPropertyChangedEventHandler<T>(object sender, RoutedPropertyChangedEventArgs<T> e);
