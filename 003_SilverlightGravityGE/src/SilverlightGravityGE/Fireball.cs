@@ -1,4 +1,3 @@
-using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using CylaTro;
@@ -15,18 +14,7 @@ namespace SilverlightGravityGE
 
         public override void Display(GameCanvasBase gc)
         {
-            if (body == null)
-            {
-                body = new Ellipse()
-                {
-                    Height = GameCanvasBase.ConvertLengthY(Radius * 2),
-                    Width = GameCanvasBase.ConvertLengthX(Radius * 2),
-                    Fill = new SolidColorBrush(colour)
-                };
-                ((GameCanvas)gc).GameCanvasGUI.Children.Add(body);
-            }
-            Canvas.SetLeft(body, GameCanvasBase.ConvertLengthX(X - Radius));
-            Canvas.SetTop(body, GameCanvasBase.ConvertLengthY(Y - Radius));
+            body = GuiHelper.PlaceDisc(gc, body, X, Y, Radius, colour);
         }
 
         public override void Clear(GameCanvasBase gc)

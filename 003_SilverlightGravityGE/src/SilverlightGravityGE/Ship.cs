@@ -23,18 +23,7 @@ namespace SilverlightGravityGE
 
         public override void Display(GameCanvasBase gc)
         {
-            if (body == null)
-            {
-                body = new Ellipse()
-                {
-                    Height = GameCanvasBase.ConvertLengthY(Radius * 2),
-                    Width = GameCanvasBase.ConvertLengthX(Radius * 2),
-                    Fill = GuiHelper.GetColourBrush(OwningPlayer)
-                };
-                ((GameCanvas)gc).GameCanvasGUI.Children.Add(body);
-            }
-            Canvas.SetLeft(body, GameCanvasBase.ConvertLengthX(X - Radius));
-            Canvas.SetTop(body, GameCanvasBase.ConvertLengthY(Y - Radius));
+            body = GuiHelper.PlaceDisc(gc, body, X, Y, Radius, GuiHelper.GetColour(OwningPlayer.MainColour));
 
             // No player is current during a simulation, and CurrentShip cannot be asked then.
             bool isCurrent = Game.CurrentGame.CurrentPlayer != null && Game.CurrentGame.IsCurrentShip(this);
