@@ -79,6 +79,7 @@ namespace Tests
             var wildcards = new[] { "some wildcard planets ", "lots of wildcard planets", "few wildcard planets", "wildcard planets off", "some wildcard planets " };
             var turns = new[] { "normal turns", "short turns", "tiny turns", "longer turns", "normal turns" };
             var games = new[] { "3 games", "5 games", "7 games", "10 games", "20 games", "50 games", "3 games" };
+            var modes = new[] { "Game type: Tournament", "Game type: Quick", "Game type: Tournament" };
             foreach (var label in wildcards)
             {
                 Assert.Equal(label, settings.GetSettingById(9).GetDesc());
@@ -97,6 +98,13 @@ namespace Tests
                 settings.GetSettingById(12).IncrementAndSave();
             }
             Assert.Equal(5, settings.NumberOfGames);
+            foreach (var label in modes)
+            {
+                var mode = settings.GetSettingById(11);
+                Assert.Equal(label, mode.GetDesc());
+                Assert.Equal(label.EndsWith("Quick") ? 65 : 66, mode.GetImageNumber());
+                mode.IncrementAndSave();
+            }
         }
 
         [Fact]
@@ -142,6 +150,14 @@ namespace Tests
             {
                 Game.StartNewGame(new GameSettings(), new Canvas { Width = 800, Height = 600 });
             }
+        }
+
+        [Fact]
+        public void SimulatedCopyKeepsTheSystemBoundary()
+        {
+            var system = new StarSystem(0.75) { SystemBoundaryRadius = 400 };
+
+            Assert.Equal(400 * 400, system.GenerateCopy(0.5).SystemBoundaryRadiusSquared);
         }
 
         [Fact]
@@ -202,6 +218,18 @@ namespace Tests
 
             Assert.True(shell.DeltaX < 0);
             Assert.Equal(0, shell.DeltaY, 9);
+
+            // A body with four times the inertial mass factor is pulled a quarter as much, and an
+            // explosion's blast stays where it is.
+            var heavy = new ParticleSim { InertialMassFactor = 4 };
+            heavy.TeleportTo(20, 0);
+            heavy.AddAccelerationDueTo(planet);
+            heavy.Move();
+            Assert.Equal(shell.DeltaX / 4, heavy.DeltaX, 9);
+            var blast = (ParticleModel)ExplosionHelper.GetExplosionObjects(shell, ExplosionHelper.ExplosionType.Pop, 1, 10, 12)[0];
+            blast.AddAccelerationDueTo(planet);
+            blast.Move();
+            Assert.Equal(0, blast.GetDistanceSquaredTo(shell));
         }
 
         [Fact]

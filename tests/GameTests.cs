@@ -106,7 +106,7 @@ namespace Tests
                 PlanetModel.PlanetTypes.SuperGiant, PlanetModel.PlanetTypes.SuperGiant, PlanetModel.PlanetTypes.SuperGiant,
                 PlanetModel.PlanetTypes.WhiteDwarf, PlanetModel.PlanetTypes.WhiteDwarf, PlanetModel.PlanetTypes.BlackHole,
                 PlanetModel.PlanetTypes.BlackHole, PlanetModel.PlanetTypes.Wormhole, PlanetModel.PlanetTypes.Wormhole,
-                PlanetModel.PlanetTypes.BlackHole, PlanetModel.PlanetTypes.WhiteHole
+                PlanetModel.PlanetTypes.WhiteHole, PlanetModel.PlanetTypes.WhiteHole
             };
             var settings = new GameSettings();
             Randomizer.random = new Random(3);
@@ -120,6 +120,29 @@ namespace Tests
                 Assert.Contains(system.Planets, p => p.PlanetType == kind);
                 Assert.All(system.Planets, p => Assert.IsType<Planet>(p));
             }
+        }
+
+        [Fact]
+        public void GameOfTwoLiveShipsEndsInADrawAfterItsTurns()
+        {
+            var settings = new GameSettings { GameMode = GameSettings.GameTypes.Normal };
+            var game = NewGame(settings);
+            foreach (var ship in game.CurrentSystem.Ships)
+            {
+                ship.CurrentFiringSolution.ChosenAction = FiringSolution.Action.Hyperspace;
+            }
+
+            for (int turn = 1; turn < settings.NumberOfTurns; turn++)
+            {
+                host.Run(game.EndTurn);
+                host.Run(game.EndTurn);
+                Assert.Equal(GameModel.GameState.Inputing, game.CurrentState);
+            }
+            host.Run(game.EndTurn);
+            host.Run(game.EndTurn);
+
+            Assert.Equal(GameModel.GameState.FinishedGame, game.CurrentState);
+            Assert.Equal("Nobody wins!", game.WinningMessage);
         }
 
         [Fact]

@@ -76,8 +76,8 @@ namespace CylaTro
                     if (otherBody.TeleportTarget != null)
                     {
                         this.TeleportToTeleportTarget(otherBody);
-                        // Together with the increment below, each hop through a target adds 2, so
-                        // the limit of 30 is passed on the 16th hop.
+                        // Each hop through a target adds 1, so the limit of 30 is passed on the
+                        // 31st hop.
                         this.shotStats.teleports++;
 
                         if (shotStats.teleports > MaxTeleports)
@@ -90,8 +90,8 @@ namespace CylaTro
                         // With no target the bullet jumps to a random point in 0 to 100 on each
                         // axis and is never killed for it.
                         this.TeleportTo(Randomizer.LinearRangeOfInt(0, 100), Randomizer.LinearRangeOfInt(0, 100));
+                        this.shotStats.teleports++;
                     }
-                    this.shotStats.teleports++;
                 }
             }
         }
@@ -175,6 +175,9 @@ namespace CylaTro
         {
             var gunPosX = X;
             var gunPosY = Y;
+            // The shot's start, from which ApplyStats measures its end distance.
+            initialX = gunPosX;
+            initialY = gunPosY;
 
             var deltaBulletSpeed = 5.0;
             var bulletSize = 0.3;

@@ -74,9 +74,9 @@ namespace CylaTro
                 blast.ParticleType = CylaTro.ParticleModel.ParticleTypes.Blast;
                 blast.TeleportTo(dieingObject);
                 blast.Radius = explosionType == ExplosionType.Pop ? 3 : 4.5;
-                // Zero inertial mass factor with zero velocity keeps the blast in place while its
-                // lifetime runs out.
-                blast.InertialMassFactor = 0;
+                // An infinite inertial mass factor with zero velocity keeps the blast in place while
+                // its lifetime runs out.
+                blast.InertialMassFactor = double.PositiveInfinity;
                 blast.LifetimeLeft = 5;
                 blast.SetVelocityRadial(0, 0);
                 retList.Add(blast);

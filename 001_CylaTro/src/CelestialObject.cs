@@ -317,18 +317,17 @@ namespace CylaTro
             // gravity is weaker inside planet
             if (tempDistanceSquared > otherBody.RadiusSquared)
             {
-                // inertialMassFactor multiplies gravitational acceleration here, whereas AddForce
-                // divides by it.
-                accel = inertialMassFactor * Constants.Instance.G * otherBody.Mass / tempDistanceSquared;
+                // Divided by inertialMassFactor, as in AddForce, so a huge factor keeps the body
+                // still.
+                accel = Constants.Instance.G * otherBody.Mass / tempDistanceSquared / inertialMassFactor;
             }
             else
             {
                 // Inside the body, acceleration falls with the square of the distance, so it is
                 // zero at the centre and matches the outer value at the surface. At half the
                 // radius it is a quarter of the surface value.
-                accel = inertialMassFactor * 
-                    (tempDistanceSquared/otherBody.RadiusSquared) * 
-                    Constants.Instance.G * otherBody.Mass / otherBody.RadiusSquared;
+                accel = (tempDistanceSquared/otherBody.RadiusSquared) * 
+                    Constants.Instance.G * otherBody.Mass / otherBody.RadiusSquared / inertialMassFactor;
             }
 
             accelerationX += accel * Math.Cos(tempDouble);

@@ -42,9 +42,9 @@ namespace CylaTro
             }
             set
             {
-                // The radians setter skips Validate, so an angle set this way is not wrapped into
-                // the 0 to 360 range.
-                angle = GeomHelper.ConvertRadiansToDegreesMinus90(value);
+                // Goes through Angle, so an angle set this way is wrapped into the 0 to 360 range
+                // too.
+                Angle = GeomHelper.ConvertRadiansToDegreesMinus90(value);
                 
             }
         }

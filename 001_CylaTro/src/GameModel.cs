@@ -250,8 +250,9 @@ namespace CylaTro
         }
         /// <summary>
         /// More than one player alive means play goes on, unless no humans remain outside
-        /// Tournament. Exactly one alive means a winner. None alive means a draw; both draw
-        /// branches give the same result whatever the turn count.
+        /// Tournament or the last of NumberOfTurns has been played, which is a draw. Exactly one
+        /// alive means a winner. None alive means a draw; both draw branches give the same result
+        /// whatever the turn count.
         /// </summary>
         private void CheckVictoryConditions()
         {
@@ -277,6 +278,11 @@ namespace CylaTro
                 if (humansAliveCount == 0 && this.GameSettings.GameMode != GameSettings.GameTypes.Tournament)
                 {
                     NoHumansLeft();
+                }
+                // turnCount does not count this turn yet.
+                else if (turnCount + 1 >= this.GameSettings.NumberOfTurns)
+                {
+                    WeHaveADraw();
                 }
                 return;
             }
@@ -342,8 +348,7 @@ namespace CylaTro
         }
 
         /// <summary>
-        /// The result is recorded as Draw even when there is a winner; only WinnerId tells the two
-        /// apart.
+        /// The result is recorded as a Win, with the winner's id.
         /// </summary>
         private void WeHaveAWinner(Player alivePlayer)
         {
@@ -353,7 +358,7 @@ namespace CylaTro
 
             Stats.GameStats gStats = new Stats.GameStats();
             gStats.Surviors = new Dictionary<int, int>();
-            gStats.Result = Stats.GameStats.GameResult.Draw;
+            gStats.Result = Stats.GameStats.GameResult.Win;
             gStats.GameId = gameNumber;
             gStats.WinnerId = alivePlayer.Id;
             foreach (Player tempPlayer in players)
@@ -681,9 +686,9 @@ namespace CylaTro
             CurrentShip.IsShowingFiringSolution = false;
             if (CurrentPlayer.IsFirstShip && doCycleThroughPlayers)
             {
-                // Moving back from the first ship goes to the next player, not the previous one,
-                // and GetNextPlayer may return null here.
-                currentPlayer = GetNextPlayer();
+                // Moving back from the first ship goes to the next player, not the previous one;
+                // with no later human player the current player stays.
+                currentPlayer = GetNextPlayer() ?? currentPlayer;
             }
             CurrentPlayer.MoveToPrevShip();
             CurrentShip.IsShowingFiringSolution = true;

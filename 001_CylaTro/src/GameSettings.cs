@@ -120,8 +120,8 @@ namespace CylaTro
         #region GameMode
         public enum GameTypes {Normal = 0, Tournament = 1, Targets = 2, Campaign = 3}
         /// <summary>
-        /// Only two images and descriptions exist, for Normal and Tournament, while GameTypes has
-        /// four values.
+        /// Only two images and descriptions exist, for Normal and Tournament, so the UI offers
+        /// those two of the four GameTypes.
         /// </summary>
         int[] gameModeImage = new int[]{65,66};
         string[] gameModeDesc = new string[] { "Game type: Quick", "Game type: Tournament" };
@@ -286,10 +286,9 @@ namespace CylaTro
                 #region gamemode
                 case 11:
                     result.name = "game mode";
-                    // Enum names are used as the descriptions for game mode instead of
-                    // gameModeDesc.
+                    // gameModeDesc, like gameModeImage, holds Normal and Tournament only.
                     result.settingValue = (int)GameMode;
-                    result.enumValues = MiscHelperMethods.GetStringArray(typeof(GameTypes));
+                    result.enumValues = this.gameModeDesc;
                     result.imageNumbers = this.gameModeImage;
                     break;
                 #endregion gamemode
@@ -817,7 +816,7 @@ namespace CylaTro
             public string GetDesc() { return this.enumValues[this.settingValue]; }
 
             /// <summary>
-            /// Throws when settingValue is outside imageNumbers, e.g. game modes 2 and 3.
+            /// Throws when settingValue is outside imageNumbers.
             /// </summary>
             public int GetImageNumber() { return this.imageNumbers[this.settingValue]; }
 

@@ -216,12 +216,12 @@ namespace CylaTro
         }
 
         /// <summary>
-        /// Ids of 8 or more fall through to a random colour that differs on each call, so callers
-        /// should store the result.
+        /// Ids below 0 or of 8 or more fall through to a random colour that differs on each call,
+        /// so callers should store the result.
         /// </summary>
         public static Colour GetMainColourForPlayer(int id)
         {
-            if (id < playerMainColours.Length)
+            if (id >= 0 && id < playerMainColours.Length)
             {
                 return playerMainColours[id];
             }
@@ -229,7 +229,7 @@ namespace CylaTro
         }
         public static Colour GetSecondaryColourForPlayer(int id)
         {
-            if (id < playerSecondaryColours.Length)
+            if (id >= 0 && id < playerSecondaryColours.Length)
             {
                 return playerSecondaryColours[id];
             }

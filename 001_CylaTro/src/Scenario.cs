@@ -468,8 +468,8 @@ namespace CylaTro
 
         private static void MakeSystem_WhiteHole(GameSettings settingsToUse, StarSystemModel system)
         {
-            //Big black hole
-            PlanetModel base_object = MakeBlackHole(settingsToUse, system);
+            //Big white hole
+            PlanetModel base_object = MakeWhiteHole(settingsToUse, system);
             // The oversized radius of 40 during placement reserves a wide empty area. It is cut to
             // 4 once all the planets are in place.
             base_object.Radius = 40;

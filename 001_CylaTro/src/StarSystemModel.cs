@@ -132,9 +132,8 @@ namespace CylaTro
 
 
 
-            // Holds a plain distance even though the name says squared. For ships,
-            // minThingPlanetDistance ends up unused, because the planet test below always passes
-            // minDistance.
+            // Holds a plain distance even though the name says squared. The planet test below
+            // uses minThingPlanetDistance, so after 50 attempts it relaxes too.
             double minPlanetShipDistanceSquared = 1;
 
             double minThingThingDistance;
@@ -187,7 +186,7 @@ namespace CylaTro
                     // point.
                     if (!avoidCurrentPosition || thing.GetDistanceSquaredTo(dummy) > minThingThingDistance * minThingThingDistance)
                     {
-                        if (!TestForCollisionWithPlanets(thing, minDistance)
+                        if (!TestForCollisionWithPlanets(thing, minThingPlanetDistance)
                             && !TestForCollisionWithShips(thing, minThingThingDistance))
                         {
                             found = true;
@@ -292,7 +291,7 @@ namespace CylaTro
                 {
                     if (thing.GetDistanceSquaredTo(dummy) > minThingThingDistance * minThingThingDistance)
                     {
-                        if (!TestForCollisionWithPlanets(thing, minDistance)
+                        if (!TestForCollisionWithPlanets(thing, minThingPlanetDistance)
                             && !TestForCollisionWithShips(thing, minThingThingDistance))
                         {
                             found = true;
@@ -377,7 +376,7 @@ namespace CylaTro
                 {
                     if (!avoidCurrentPosition || thing.GetDistanceSquaredTo(dummy) > minThingThingDistance * minThingThingDistance)
                     {
-                        if (!TestForCollisionWithPlanets(thing, minDistance)
+                        if (!TestForCollisionWithPlanets(thing, minThingPlanetDistance)
                             && !TestForCollisionWithShips(thing, minThingThingDistance))
                         {
                             found = true;

@@ -5,11 +5,11 @@ namespace CylaTro
 
         public StarSystemSim(StarSystemModel model)
         {
-           // Sets the fields directly; the SystemBoundaryRadius setter is not used, so
-           // systemBoundaryRadiusSquared keeps its starting value of 300².
+           // Sets the size fields directly; the boundary goes through the SystemBoundaryRadius
+           // setter, so systemBoundaryRadiusSquared follows it.
            systemHeight =  model.SystemHeight;
            systemWidth = model.SystemWidth;
-            systemBoundaryRadius = model.SystemBoundaryRadius;
+            SystemBoundaryRadius = model.SystemBoundaryRadius;
 
             // Bullets and particles are not copied, so a simulation starts with no shots in
             // flight.
