@@ -178,6 +178,8 @@ namespace Tests
             host.Select("MainMenu", "Options");
             host.Click("Close");
             Assert.False(Shows("OptionsPopup"));
+            host.Select("MainMenu", "Options");
+            Assert.True(Shows("OptionsPopup"));
         }
 
         [Fact]

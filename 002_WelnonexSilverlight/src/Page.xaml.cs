@@ -200,6 +200,9 @@ namespace WelnonexSilverlight
             // game.
             OptionsPopup.ApplySetttings(settings);
             OptionsPopup.Visibility = System.Windows.Visibility.Visible;            
+            // As in StartPressed, resetting the selection lets Options be chosen again once the
+            // popup is closed.
+            MainMenu.SelectedIndex = 0;
         }
 
         private void ShowScoreBoard(object sender,string message)
