@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>002: App and Page as the plug-in host starts them, driven as a user would.</summary>
+    /// <summary>WelnonexSilverlight: App and Page as the plug-in host starts them, driven as a user would.</summary>
     public class AppTests
     {
         private readonly PluginHost host;

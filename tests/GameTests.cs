@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>003: Game on a stand-in canvas, started as Page starts it.</summary>
+    /// <summary>SilverlightGravityGE: Game on a stand-in canvas, started as Page starts it.</summary>
     public class GameTests
     {
         private readonly Canvas canvas = new Canvas { Width = 800, Height = 600 };
