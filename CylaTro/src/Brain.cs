@@ -84,26 +84,26 @@ namespace CylaTro
             // get our copy
             ShipModel currentShip = null; // to store the matching station - the station is a copy
 
-            foreach (ShipSim indiv in currentSystemModel.Ships)
+            foreach (ShipSim simShip in currentSystemModel.Ships)
             {
                 // Matched by name and owner because the simulated copy holds different ship
                 // objects.
-                if (indiv.DisplayName == firingShip.DisplayName && indiv.OwningPlayer == firingShip.OwningPlayer)
+                if (simShip.DisplayName == firingShip.DisplayName && simShip.OwningPlayer == firingShip.OwningPlayer)
                 {
-                    currentShip = indiv; //this is the station that is firing before we start firing!
+                    currentShip = simShip; //this is the station that is firing before we start firing!
                     break;
                 }
             }
 
             // target a random station
             List<ShipModel> tempLivingStations = new List<ShipModel>();
-            foreach (ShipSim indiv in currentSystemModel.Ships)
+            foreach (ShipSim simShip in currentSystemModel.Ships)
             {
                 // Every ship of another player is a target candidate, whether alive or not in the
                 // shown code.
-                if (indiv.OwningPlayer != firingShip.OwningPlayer)
+                if (simShip.OwningPlayer != firingShip.OwningPlayer)
                 {
-                    tempLivingStations.Add(indiv);
+                    tempLivingStations.Add(simShip);
                 }
             }
             // Throws if no enemy ship exists, since the range would be 0 to -1.

@@ -36,15 +36,13 @@ namespace CylaTro
         {
             get
             {
-                // Despite the names, these conversions only scale between degrees and radians and
-                // add no 90-degree offset.
-                return GeomHelper.ConvertDegreesToRadPlus90(angle);
+                return GeomHelper.ConvertDegreesToRadians(angle);
             }
             set
             {
                 // Goes through Angle, so an angle set this way is wrapped into the 0 to 360 range
                 // too.
-                Angle = GeomHelper.ConvertRadiansToDegreesMinus90(value);
+                Angle = GeomHelper.ConvertRadiansToDegrees(value);
                 
             }
         }
@@ -53,7 +51,7 @@ namespace CylaTro
         public FiringSolution()
         {
             // The cast to int truncates the random starting angle to whole degrees.
-            angle =(int) GeomHelper.ConvertRadiansToDegreesMinus90(GeomHelper.RandomAngle());
+            angle =(int) GeomHelper.ConvertRadiansToDegrees(GeomHelper.RandomAngle());
         }
 
         

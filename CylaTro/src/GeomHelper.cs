@@ -39,11 +39,11 @@ namespace CylaTro
             }
             return angles;
         }
-        public static double ConvertRadiansToDegreesMinus90(double angleInRad)
+        public static double ConvertRadiansToDegrees(double angleInRad)
         {
             return angleInRad * RadToDeg;
         }
-        public static double ConvertDegreesToRadPlus90(double angleInDeg)
+        public static double ConvertDegreesToRadians(double angleInDeg)
         {           
                 return angleInDeg * DegToRad;
         }

@@ -218,14 +218,14 @@ namespace CylaTro
         {
             // The first roll is 1..18. This assumes LinearRangeOfInt includes both ends, as the
             // 1..12 re-roll below also does. Values 19 and up are never rolled.
-            int rando = Randomizer.LinearRangeOfInt(1, 18);
+            int roll = Randomizer.LinearRangeOfInt(1, 18);
             // Worked odds: a roll of 13..18 has a 6/18 chance, and 30% of those rolls stand. So a
             // given type in 13..18 comes up about 1/18 × 0.3 ≈ 1.7% of the time. A type in 1..12
             // comes up about 1/18 + (6/18 × 0.7)/12 ≈ 7.5% of the time.
-            if (rando > 12 && Randomizer.Chance(0.7)) //when a custom scenario was selected (>12): re-roll with a 70% chance to pick a regular scenario
-                rando = Randomizer.LinearRangeOfInt(1, 12);
+            if (roll > 12 && Randomizer.Chance(0.7)) //when a custom scenario was selected (>12): re-roll with a 70% chance to pick a regular scenario
+                roll = Randomizer.LinearRangeOfInt(1, 12);
 
-            return (ScenarioType)rando;
+            return (ScenarioType)roll;
         }
 
         /// <summary>

@@ -132,9 +132,9 @@ namespace CylaTro
 
 
 
-            // Holds a plain distance even though the name says squared. The planet test below
-            // uses minThingPlanetDistance, so after 50 attempts it relaxes too.
-            double minPlanetShipDistanceSquared = 1;
+            // A plain distance. The planet test below uses minThingPlanetDistance, so after 50
+            // attempts it relaxes too.
+            double minPlanetShipDistance = 1;
 
             double minThingThingDistance;
             double minThingPlanetDistance;
@@ -142,7 +142,7 @@ namespace CylaTro
             if (thing is ShipModel)
             {
                 minThingThingDistance = minShipShipDistance;
-                minThingPlanetDistance = minPlanetShipDistanceSquared;
+                minThingPlanetDistance = minPlanetShipDistance;
             }
             else
             {
@@ -248,7 +248,7 @@ namespace CylaTro
             bool found = false;
 
 
-            double minPlanetShipDistanceSquared = 1;
+            double minPlanetShipDistance = 1;
 
             double minThingThingDistance;
             double minThingPlanetDistance;
@@ -256,7 +256,7 @@ namespace CylaTro
             if (thing is ShipModel)
             {
                 minThingThingDistance = minShipShipDistance;
-                minThingPlanetDistance = minPlanetShipDistanceSquared;
+                minThingPlanetDistance = minPlanetShipDistance;
             }
             else
             {
@@ -333,7 +333,7 @@ namespace CylaTro
 
 
 
-            double minPlanetShipDistanceSquared = 1;
+            double minPlanetShipDistance = 1;
 
             double minThingThingDistance;
             double minThingPlanetDistance;
@@ -341,7 +341,7 @@ namespace CylaTro
             if (thing is ShipModel)
             {
                 minThingThingDistance = minShipShipDistance;
-                minThingPlanetDistance = minPlanetShipDistanceSquared;
+                minThingPlanetDistance = minPlanetShipDistance;
             }
             else
             {

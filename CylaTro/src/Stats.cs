@@ -93,30 +93,30 @@ namespace CylaTro
             // Grouped by both player reference and id, so one id paired with two Player instances
             // yields two rows.
             var shotVals = from shot in shotStats
-                           let playerMod = new { shot.player, shot.playerId }
-                           group shot by playerMod into pg
+                           let playerKey = new { shot.player, shot.playerId }
+                           group shot by playerKey into playerShots
 
                            select new
                                {
-                                   pg.Key.playerId,
-                                   player = pg.Key.player,
-                                   accuracy = (float)pg.Sum(o => o.numberOfHits) / pg.Count(),
-                                   kills = pg.Sum(o => o.numberOfKills),
-                                   ownGoals = pg.Sum(o => o.numberOfSelfKills) + pg.Sum(o => o.numberOfFriendlyFireKills),
-                                   survivors = gameStats.Sum(g => g.Surviors.ContainsKey(pg.Key.playerId) ? g.Surviors[pg.Key.playerId] : 0),
+                                   playerShots.Key.playerId,
+                                   player = playerShots.Key.player,
+                                   accuracy = (float)playerShots.Sum(o => o.numberOfHits) / playerShots.Count(),
+                                   kills = playerShots.Sum(o => o.numberOfKills),
+                                   ownGoals = playerShots.Sum(o => o.numberOfSelfKills) + playerShots.Sum(o => o.numberOfFriendlyFireKills),
+                                   survivors = gameStats.Sum(g => g.Surviors.ContainsKey(playerShots.Key.playerId) ? g.Surviors[playerShots.Key.playerId] : 0),
                                };
 
             // Draws still group under whatever WinnerId they carry.
             var gameCounts = from game in gameStats
-                             let gam = new { game.WinnerId }
-                             group game by gam into winingPlayerIds
-                             select new { playerId = winingPlayerIds.Key.WinnerId, wins = winingPlayerIds.Count() };
+                             let winner = new { game.WinnerId }
+                             group game by winner into winnerGames
+                             select new { playerId = winnerGames.Key.WinnerId, wins = winnerGames.Count() };
 
             // Left join so players with no wins still get a row with GamesWon 0. Players who never
             // fired get no row at all.
             var res = from row in shotVals
-                      join row2 in gameCounts on row.playerId equals row2.playerId into temp1
-                      from row3 in temp1.DefaultIfEmpty()
+                      join gameCount in gameCounts on row.playerId equals gameCount.playerId into playerCounts
+                      from playerCount in playerCounts.DefaultIfEmpty()
                       select new ScoreRow
                       {
                           PlayerId = row.playerId,
@@ -125,9 +125,9 @@ namespace CylaTro
                           Kills = row.kills,
                           OwnGoals = row.ownGoals,
                           Survivers = row.survivors,
-                          GamesWon = row3 == null ? 0 : row3.wins,
+                          GamesWon = playerCount == null ? 0 : playerCount.wins,
 
-                          score = row.kills - row.ownGoals + row.survivors + (row3 == null ? 0 : row3.wins) + row.accuracy,
+                          score = row.kills - row.ownGoals + row.survivors + (playerCount == null ? 0 : playerCount.wins) + row.accuracy,
                       };
 
             foreach (var scoreRow in res)

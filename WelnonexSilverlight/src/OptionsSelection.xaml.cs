@@ -63,37 +63,37 @@ namespace WelnonexSilverlight
 			{
 				for (int j = 0; j< numberOfColumns; j++)
 				{
-					Button storeButton = new Button();
-					storeButton.Width = buttonSize;
-					storeButton.Height = buttonSize;
-					storeButton.Name = "menuButton"+index;
+					Button button = new Button();
+					button.Width = buttonSize;
+					button.Height = buttonSize;
+					button.Name = "menuButton"+index;
 					// The bottom-right cell becomes the paging button.
 					if (j == numberOfColumns - 1 && i == numberOfRows - 1)
 					{
-						storeButton.Name = "nextButton";
-						storeButton.Click+=new RoutedEventHandler(nextButton_Click);
+						button.Name = "nextButton";
+						button.Click+=new RoutedEventHandler(nextButton_Click);
 					}
 					else
 					{
-						storeButton.Name = "menuButton"+index;
-						storeButton.Click+=new RoutedEventHandler(button_Click);
+						button.Name = "menuButton"+index;
+						button.Click+=new RoutedEventHandler(button_Click);
 					}
 
 					Style glowButtonStyle = Resources["glowButton"] as Style;
-					storeButton.Style = glowButtonStyle;
+					button.Style = glowButtonStyle;
 						
-					this.RootCanvas.Children.Add(storeButton);
+					this.RootCanvas.Children.Add(button);
 
 				TextBlock theTextBlock = new TextBlock();
 				Brush textBrush = new SolidColorBrush(System.Windows.Media.Color.FromArgb(255, 255, 255, 80));
 				theTextBlock.Foreground = textBrush;
 
 				theTextBlock.TextWrapping = TextWrapping.Wrap;
-				storeButton.Content = theTextBlock;
+				button.Content = theTextBlock;
 
-					Canvas.SetLeft(storeButton, borderGapHorizontal+(j * (buttonSize + gapBetween)));
-					Canvas.SetTop(storeButton, borderGapVertical + topPadding + (i * (buttonSize + gapBetween)));
-					buttonList.Add(storeButton);
+					Canvas.SetLeft(button, borderGapHorizontal+(j * (buttonSize + gapBetween)));
+					Canvas.SetTop(button, borderGapVertical + topPadding + (i * (buttonSize + gapBetween)));
+					buttonList.Add(button);
 					index++;
 				}
 			}
@@ -101,13 +101,13 @@ namespace WelnonexSilverlight
 
 		public void UpdateButtonDisplay()
 		{
-			foreach (Button storeButton in buttonList)
+			foreach (Button button in buttonList)
 			{
-				string tag = storeButton.Name;
+				string tag = button.Name;
 				if (tag == "nextButton")
 				{
-					((TextBlock)storeButton.Content).Text = "...";
-					storeButton.Visibility = Visibility.Visible;
+					((TextBlock)button.Content).Text = "...";
+					button.Visibility = Visibility.Visible;
 				}
 				else
 				{
@@ -117,12 +117,12 @@ namespace WelnonexSilverlight
 				// Buttons past the last setting are hidden on the final page.
 				if (settingId <= settings.NumberOfSettings)
 				{
-					((TextBlock)storeButton.Content).Text = settings.GetSettingById(settingId).GetDesc();
-					storeButton.Visibility = Visibility.Visible;
+					((TextBlock)button.Content).Text = settings.GetSettingById(settingId).GetDesc();
+					button.Visibility = Visibility.Visible;
 				}
 				else
 				{
-					storeButton.Visibility = Visibility.Collapsed;
+					button.Visibility = Visibility.Collapsed;
 				}
 				}
 			}

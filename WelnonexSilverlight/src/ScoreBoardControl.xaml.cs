@@ -26,7 +26,7 @@ namespace WelnonexSilverlight
             // Clearing first stops repeated calls from adding a second set of rows under the
             // first.
             ClearScores();
-            foreach (ScoreRow row in theScore.OrderByDescending(aa => aa.score))
+            foreach (ScoreRow row in theScore.OrderByDescending(scoreRow => scoreRow.score))
             {
                 var newRow = new ScoreBoardRowControl();
                 newRow.SetScore(row);

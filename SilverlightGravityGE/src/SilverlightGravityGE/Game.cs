@@ -205,10 +205,10 @@ namespace SilverlightGravityGE
         /// Must be called before the game displays anything, so the messages reach the visible text
         /// blocks.
         /// </summary>
-        public void SetNotifiers(TextBlock textBlock, TextBlock textBlock_2)
+        public void SetNotifiers(TextBlock winnerMessage, TextBlock playerMessage)
         {
-            this.winnerMessage = textBlock;
-            this.playerMessage = textBlock_2;
+            this.winnerMessage = winnerMessage;
+            this.playerMessage = playerMessage;
 
 
 
