@@ -110,7 +110,7 @@ namespace CylaTro
             {
                 if (Parent is ShipModel)
                 {
-                    if (((ShipModel)otherBody) == ((ShipModel)Parent))
+                    if (otherBody == Parent)
                     {
                         this.shotStats.selfDamage += theDamage;
                         this.shotStats.numberOfSelfHits++;
@@ -173,11 +173,9 @@ namespace CylaTro
         /// </summary>
         public void Fire()
         {
-            var gunPosX = X;
-            var gunPosY = Y;
             // The shot's start, from which ApplyStats measures its end distance.
-            initialX = gunPosX;
-            initialY = gunPosY;
+            initialX = X;
+            initialY = Y;
 
             var deltaBulletSpeed = 5.0;
             var bulletSize = 0.3;

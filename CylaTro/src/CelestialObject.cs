@@ -136,7 +136,6 @@ namespace CylaTro
         private double tempDoubleY;
         private double tempDouble;
         private double tempDistanceSquared;
-        private double tempAccel;
         private double tempDeltaX;
         private double tempDeltaY;
         #endregion

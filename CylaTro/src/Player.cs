@@ -137,9 +137,7 @@ namespace CylaTro
         {
             get
             {
-                var ind = GetIndexForShip(currentShip);
-                var isLast = ind >= ships.Count - 1;
-                return isLast;
+                return GetIndexForShip(currentShip) >= ships.Count - 1;
             }
         }
 
@@ -158,9 +156,7 @@ namespace CylaTro
         {
             get
             {
-                var ind = GetIndexForShip(currentShip);
-                var isFirst = ind == 0;
-                return isFirst;
+                return GetIndexForShip(currentShip) == 0;
             }
         }
 
@@ -241,8 +237,7 @@ namespace CylaTro
         /// </summary>
         private static Colour RandomColour()
         {
-            var col = new Colour(Randomizer.LinearRangeOfInt(0, 255), Randomizer.LinearRangeOfInt(0, 255), Randomizer.LinearRangeOfInt(0, 255), 255);
-            return col;
+            return new Colour(Randomizer.LinearRangeOfInt(0, 255), Randomizer.LinearRangeOfInt(0, 255), Randomizer.LinearRangeOfInt(0, 255), 255);
         }
 
         public bool IsAive()

@@ -663,9 +663,7 @@ namespace CylaTro
         /// </summary>
         public StarSystemModel GenerateCopy(double accuracy)
         {
-            StarSystemSim sim = new StarSystemSim(this);
-            
-            return sim;
+            return new StarSystemSim(this);
         }
 
         /// <summary>

@@ -51,8 +51,7 @@ namespace CylaTro
             double theX = length * Math.Sin(angle);
             double theY = length * Math.Cos(angle);
 
-            Vector V1 = new Vector(theX,theY);
-            return V1;
+            return new Vector(theX,theY);
         }
 
         /// <summary>

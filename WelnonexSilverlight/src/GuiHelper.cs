@@ -23,8 +23,8 @@ namespace WelnonexSilverlight
 		/// </summary>
 		public static SolidColorBrush GetColourBrush(Player player)
 		{
-			return new SolidColorBrush(Color.FromArgb((byte)((Player)player).MainColour.A, (byte)((Player)player).MainColour.R,
-			                                          (byte)((Player)player).MainColour.G, (byte)((Player)player).MainColour.B));
+			return new SolidColorBrush(Color.FromArgb((byte)player.MainColour.A, (byte)player.MainColour.R,
+			                                          (byte)player.MainColour.G, (byte)player.MainColour.B));
 		}
 	}
 }

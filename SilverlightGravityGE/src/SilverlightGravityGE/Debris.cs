@@ -20,8 +20,6 @@ namespace SilverlightGravityGE
         {
             if (body == null)
             {
-                // This seeded generator is never used; all randomness comes from Randomizer.
-                Random r = new Random((int)DateTime.Now.Ticks);
                 body = new Polygon()
                 {
                     Height = GameCanvasBase.ConvertLengthX(2 * Radius),

@@ -60,9 +60,7 @@ namespace SilverlightGravityGE
                 StartedSimulation(this, "Started");
             }
             base.StartSimulation();
-            DateTime now = DateTime.Now;
-            TimeSpan delta = now - lastTick;
-            lastTick = now;
+            lastTick = DateTime.Now;
             // Adds a handler on every call; StopSimulation must run once per start, or
             // SimulationTick fires more than once per frame.
             System.Windows.Media.CompositionTarget.Rendering += new EventHandler(CompositionTarget_Rendering);
