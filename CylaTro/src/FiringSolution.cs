@@ -82,11 +82,11 @@ namespace CylaTro
             // it is.
             while (this.Angle < 0)
             {
-                this.Angle += 360;
+                this.Angle += GeomHelper.FullCircleDeg;
             }
-            while (this.Angle > 360)
+            while (this.Angle > GeomHelper.FullCircleDeg)
             {
-                this.Angle -= 360;
+                this.Angle -= GeomHelper.FullCircleDeg;
             }
             // Cannon power is clamped to 20 to 100; hyperspace power is left unchecked. Changing
             // ChosenAction does not clamp again until Angle or Power is set.

@@ -9,8 +9,8 @@ namespace CylaTro
 
         public const double FullCircleRad = Math.PI * 2.0;
         public const double FullCircleDeg = 360;
-        public const double RadToDeg = 360.0 / FullCircleRad;
-        public const double DegToRad = FullCircleRad / 360;
+        public const double RadToDeg = FullCircleDeg / FullCircleRad;
+        public const double DegToRad = FullCircleRad / FullCircleDeg;
         /// <summary>
         /// Returns a set of robitrary angles in the range 0,FullCircleRad
         /// roughly equally spaced

@@ -87,14 +87,14 @@ namespace CylaTro
                 bullet.Parent = this;
                 // Places the shell 10% beyond touching distance along the aim so it does not start
                 // inside the ship, e.g. radius 6 and shell 0.5 gives 7.15 units out.
-                double xDisplacement = (this.Radius + bullet.Radius) * 1.1 * Math.Cos(this.CurrentFiringSolution.Angle / 360 * 2 * 3.14159);
+                double xDisplacement = (this.Radius + bullet.Radius) * 1.1 * Math.Cos(this.CurrentFiringSolution.Angle / GeomHelper.FullCircleDeg * 2 * 3.14159);
                 // Angle is in degrees and converted using 3.14159 rather than Math.PI.
-                double yDisplacement = (this.Radius + bullet.Radius) * 1.1 * Math.Sin(this.CurrentFiringSolution.Angle / 360 * 2 * 3.14159);
+                double yDisplacement = (this.Radius + bullet.Radius) * 1.1 * Math.Sin(this.CurrentFiringSolution.Angle / GeomHelper.FullCircleDeg * 2 * 3.14159);
                 bullet.TeleportTo(this.X + xDisplacement, this.Y + yDisplacement);
                 // Speed is power times PowerConversionFactor, e.g. power 50 and factor 0.1 gives
                 // speed 5 along the aim.
-                double xVelocity = Constants.Instance.PowerConversionFactor * this.CurrentFiringSolution.Power * Math.Cos(this.CurrentFiringSolution.Angle / 360 * 2 * 3.14159);
-                double yVelocity = Constants.Instance.PowerConversionFactor * this.CurrentFiringSolution.Power * Math.Sin(this.CurrentFiringSolution.Angle / 360 * 2 * 3.14159);
+                double xVelocity = Constants.Instance.PowerConversionFactor * this.CurrentFiringSolution.Power * Math.Cos(this.CurrentFiringSolution.Angle / GeomHelper.FullCircleDeg * 2 * 3.14159);
+                double yVelocity = Constants.Instance.PowerConversionFactor * this.CurrentFiringSolution.Power * Math.Sin(this.CurrentFiringSolution.Angle / GeomHelper.FullCircleDeg * 2 * 3.14159);
                 bullet.SetVelocity(xVelocity, yVelocity);
                 // Fired only after position and velocity are set.
                 bullet.Fire();

@@ -24,7 +24,7 @@ namespace SilverlightGravityGE
         /// Needs a laid-out canvas: a zero ActualWidth makes the world height divide by zero. A
         /// 800x600 canvas gives a 200x150 world.
         /// </summary>
-        public GameCanvas(Canvas theCanvas) : base(200, 200 * theCanvas.ActualHeight / theCanvas.ActualWidth, (Int32)theCanvas.ActualWidth, (Int32)theCanvas.ActualHeight)
+        public GameCanvas(Canvas theCanvas) : base(StarSystemModel.SystemSize, StarSystemModel.SystemSize * theCanvas.ActualHeight / theCanvas.ActualWidth, (Int32)theCanvas.ActualWidth, (Int32)theCanvas.ActualHeight)
         {
 
 

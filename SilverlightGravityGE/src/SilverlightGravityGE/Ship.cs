@@ -50,7 +50,7 @@ namespace SilverlightGravityGE
                 aim = new Line() { Stroke = GuiHelper.GetColourBrush(OwningPlayer) };
                 ((GameCanvas)targetDisplay).GameCanvasGUI.Children.Add(aim);
             }
-            double angle = CurrentFiringSolution.Angle / 360 * 2 * Math.PI;
+            double angle = GeomHelper.ConvertDegreesToRadians(CurrentFiringSolution.Angle);
             double length = Radius + CurrentFiringSolution.Power / 5;
             aim.Visibility = Visibility.Visible;
             aim.X2 = GameCanvasBase.ConvertLengthX(length * Math.Cos(angle));

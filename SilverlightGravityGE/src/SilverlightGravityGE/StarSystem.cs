@@ -10,8 +10,8 @@ namespace SilverlightGravityGE
     {
         public StarSystem(double aspectRatio)
         {
-            this.systemHeight = 200* aspectRatio;
-            this.systemWidth = 200;
+            this.systemHeight = SystemSize* aspectRatio;
+            this.systemWidth = SystemSize;
 
         }
 
