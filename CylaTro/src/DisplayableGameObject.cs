@@ -1,5 +1,3 @@
-using CylaTro;
-
 namespace CylaTro
 {
     /// <summary>

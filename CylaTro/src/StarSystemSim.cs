@@ -71,11 +71,11 @@ namespace CylaTro
        /// <summary>
        /// Simulated systems are never drawn, so Display and Clear do nothing.
        /// </summary>
-       public override void Clear(CylaTro.GameCanvasBase gc)
+       public override void Clear(GameCanvasBase gc)
        {
        }
 
-       public override void Display(CylaTro.GameCanvasBase gameCanvas)
+       public override void Display(GameCanvasBase gameCanvas)
        {
        }
     }
