@@ -1,4 +1,3 @@
-using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -50,11 +49,12 @@ namespace SilverlightGravityGE
                 aim = new Line() { Stroke = GuiHelper.GetColourBrush(OwningPlayer) };
                 ((GameCanvas)targetDisplay).GameCanvasGUI.Children.Add(aim);
             }
-            double angle = GeomHelper.ConvertDegreesToRadians(CurrentFiringSolution.Angle);
-            double length = Radius + CurrentFiringSolution.Power / 5;
+            double tipX, tipY;
+            GeomHelper.GetXYFromAngleDistance(GeomHelper.ConvertDegreesToRadians(CurrentFiringSolution.Angle),
+                Radius + CurrentFiringSolution.Power / 5, out tipX, out tipY);
             aim.Visibility = Visibility.Visible;
-            aim.X2 = GameCanvasBase.ConvertLengthX(length * Math.Cos(angle));
-            aim.Y2 = GameCanvasBase.ConvertLengthY(length * Math.Sin(angle));
+            aim.X2 = GameCanvasBase.ConvertLengthX(tipX);
+            aim.Y2 = GameCanvasBase.ConvertLengthY(tipY);
             Canvas.SetLeft(aim, GameCanvasBase.ConvertLengthX(X));
             Canvas.SetTop(aim, GameCanvasBase.ConvertLengthY(Y));
         }
